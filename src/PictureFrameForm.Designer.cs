@@ -241,7 +241,7 @@ namespace RenmeRo
             // 
             this.PoperAddComboBox.FormattingEnabled = true;
             this.PoperAddComboBox.Items.AddRange(new object[] {
-            "A0 ",
+            "A0",
             "A0+0.125",
             "A0+0.25",
             "A0+0.375",

@@ -38,8 +38,8 @@ namespace RenmeRo
             try
             {
                 // The saved title block file path is read from the registry; if the key is missing
-                // the default 0 shows as "0", and a failed read leaves the box empty.
-                FileTextBox.Text=(Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Autodesk\\AutoCAD\\R19.1\\ACAD-D001:804\\Applications\\RenmeRo", "InsertDrawingFile", 0)).ToString();
+                // the default "" leaves the box empty, and so does a failed read.
+                FileTextBox.Text=(Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Autodesk\\AutoCAD\\R19.1\\ACAD-D001:804\\Applications\\RenmeRo", "InsertDrawingFile", "")).ToString();
             }
             catch(Exception ex)
 
@@ -346,87 +346,6 @@ namespace RenmeRo
         }
 
         /// <summary>
-        /// 动态选择图示并返回
-        /// </summary>
-        /// <param name="Selectstr">选择示意</param>
-        /// <param name="ptCollection">点的矩阵</param>
-        /// <param name="acTypValAr">类型矩阵</param>
-        /// <returns></returns>
-        public SelectionSet Selectssget(string Selectstr, Point3dCollection ptCollection, TypedValue[] acTypValAr)
-        {
-            Autodesk.AutoCAD.ApplicationServices.Document doc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument;
-            Autodesk.AutoCAD.EditorInput.Editor ed = doc.Editor;
-            try
-            {
-                SelectionFilter filter = null;
-                if (acTypValAr != null)
-                {
-                    filter = new SelectionFilter(acTypValAr);
-                }
-
-                PromptSelectionResult selectionRes;
-                // Selection mode is chosen by name. Any other name returns null, and so does any
-                // non-OK result or exception.
-                if (Selectstr == "GetSelection")
-                {
-                    selectionRes = ed.GetSelection(filter);
-                }
-                else if (Selectstr == "SelectAll")
-                {
-                    selectionRes = ed.SelectAll(filter);
-                }
-                else if (Selectstr == "SelectCrossingPolygon")
-                {
-                    selectionRes = ed.SelectCrossingPolygon(ptCollection, filter);
-                }
-                else if (Selectstr == "SelectFence")
-                {
-                    // The "SelectFence" branch calls the same method as the crossing polygon
-                    // branch.
-                    selectionRes = ed.SelectCrossingPolygon(ptCollection, filter);
-                }
-                else if (Selectstr == "SelectWindowPolygon")
-                {
-                    selectionRes = ed.SelectWindowPolygon(ptCollection, filter);
-                }
-                else if (Selectstr == "SelectCrossingWindow")
-                {
-                    // The window modes read only the first two points and need at least two in the
-                    // collection.
-                    Point3d pt1 = ptCollection[0];
-                    Point3d pt2 = ptCollection[1];
-                    selectionRes = ed.SelectCrossingWindow(pt1, pt2, filter);
-                }
-                else if (Selectstr == "SelectWindow")
-                {
-                    Point3d pt1 = ptCollection[0];
-                    Point3d pt2 = ptCollection[1];
-                    selectionRes = ed.SelectWindow(pt1, pt2, filter);
-                }
-                else if (Selectstr == "SelectPrevious")
-                {
-                    selectionRes = ed.SelectPrevious();
-                }
-                else { return null; }
-
-                if (selectionRes.Status == PromptStatus.OK)
-                {
-                    SelectionSet selResultBuffer = selectionRes.Value;
-                    return selResultBuffer;
-                }
-                else
-                {
-                    return null;
-                }
-            }
-            catch (Exception ex)
-            {
-
-                return null;
-            }
-        }
-
-        /// <summary>
         /// Keeps only digits and Backspace (char 8), so typed scales are whole numbers for
         /// int.Parse. Pasted text is not filtered.
         /// </summary>
@@ -451,8 +370,7 @@ namespace RenmeRo
             {
                 b = 0; // 如果异常则返回0
             }
-            // An item outside these cases, such as the designer's "A0 " with a trailing space,
-            // keeps the previous sizes.
+            // An item outside these cases keeps the previous sizes.
             switch(s)
             {
                 case "A0":

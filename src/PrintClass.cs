@@ -393,13 +393,13 @@ namespace RenmeRo
                 var reader = new iTextSharp.text.pdf.PdfReader(inputFile);
                 var stamper = new iTextSharp.text.pdf.PdfStamper(reader, outputFileStream);
                 var dictionary = reader.GetPageN(1);
-                iTextSharp.text.pdf.PdfNumber rotationNumber = dictionary.GetAsNumber(iTextSharp.text.pdf.PdfName.ROTATE);
+                iTextSharp.text.pdf.PdfNumber rotationNumber = dictionary.GetAsNumber(iTextSharp.text.pdf.PdfName.Rotate);
                 if (rotationNumber != null)
                 {
                     desiredRot += rotationNumber.IntValue;
                     desiredRot %= 360;
                 }
-                dictionary.Put(iTextSharp.text.pdf.PdfName.ROTATE, new iTextSharp.text.pdf.PdfNumber(desiredRot));
+                dictionary.Put(iTextSharp.text.pdf.PdfName.Rotate, new iTextSharp.text.pdf.PdfNumber(desiredRot));
                 stamper.Close();
                 reader.Close();
             }
