@@ -125,6 +125,10 @@ namespace RenmeRo
                 }
                 else if (width <= 1486 && (height > 297 && height <= 420))
                 {
+                    A = "A2+1.5";
+                }
+                else if (width <= 1635 && (height > 297 && height <= 420))
+                {
                     A = "A2+1.75";
                 }
                 else if (width <= 1783 && (height > 297 && height <= 420))

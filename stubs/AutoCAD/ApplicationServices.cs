@@ -24,11 +24,13 @@ namespace Autodesk.AutoCAD.ApplicationServices
     {
         internal Document(string drawing)
         {
+            Name = drawing ?? "Drawing1.dwg";
             Database = new Database(true, false);
             if (drawing != null) Database.ReadDwgFile(drawing, FileShare.Read, true, "");
             Editor = new Editor(Database);
         }
 
+        public string Name { get; }
         public Database Database { get; }
         public Editor Editor { get; }
         public DocumentLock LockDocument() => new DocumentLock();

@@ -63,6 +63,24 @@ namespace RenmeRo.Tests
             timer.Start();
         }
 
+        /// <summary>Picks a folder in the folder dialog's tree, from the root file system down, then OK.</summary>
+        protected static void ChooseFolder(Form dialog, string folder)
+        {
+            TreeView tree = Descendants(dialog).OfType<TreeView>().Single();
+            TreeNode node = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "My Computer");
+            node.Expand();
+            node = node.Nodes[0];
+            foreach (string name in folder.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                node.Expand();
+                node = node.Nodes.Cast<TreeNode>().Single(n => n.Text == name);
+            }
+            tree.SelectedNode = node;
+            ((Button)dialog.AcceptButton).PerformClick();
+        }
+
+        protected static string TempFolder() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+
         protected static string TempFile(string text)
         {
             string path = Path.GetTempFileName();
