@@ -31,7 +31,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public class PlotSettings : DBObject
     {
         public PlotSettings(bool modelType) { }
-        internal string Device, Media;
+        internal string Device;
         internal Extents2d Window;
         internal PlotType Type;
         internal CustomScale Scale = new CustomScale(1, 1);
@@ -41,7 +41,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public class PlotSettingsValidator
     {
         public static PlotSettingsValidator Current { get; } = new PlotSettingsValidator();
-        public void SetPlotConfigurationName(PlotSettings plotSet, string plotDeviceName, string mediaName) { plotSet.Device = plotDeviceName; plotSet.Media = mediaName; }
+        public void SetPlotConfigurationName(PlotSettings plotSet, string plotDeviceName, string mediaName) => plotSet.Device = plotDeviceName;
         public void SetPlotWindowArea(PlotSettings plotSet, Extents2d window) => plotSet.Window = window;
         public void SetPlotType(PlotSettings plotSet, PlotType plotType) => plotSet.Type = plotType;
         public void SetUseStandardScale(PlotSettings plotSet, bool useStandard) { }
