@@ -62,8 +62,8 @@ namespace Autodesk.AutoCAD.DatabaseServices
         internal bool Overlaps(Extents3d other) => MinPoint.X <= other.MaxPoint.X && other.MinPoint.X <= MaxPoint.X
             && MinPoint.Y <= other.MaxPoint.Y && other.MinPoint.Y <= MaxPoint.Y;
 
-        internal bool Inside(Extents3d other) => other.MinPoint.X <= MinPoint.X && MaxPoint.X <= other.MaxPoint.X
-            && other.MinPoint.Y <= MinPoint.Y && MaxPoint.Y <= other.MaxPoint.Y;
+        internal bool Contains(Extents3d other) => MinPoint.X <= other.MinPoint.X && other.MaxPoint.X <= MaxPoint.X
+            && MinPoint.Y <= other.MinPoint.Y && other.MaxPoint.Y <= MaxPoint.Y;
     }
 
     public struct Extents2d
@@ -180,8 +180,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public abstract class SymbolTable : DBObject, IEnumerable<ObjectId>
     {
         readonly List<SymbolTableRecord> records = new List<SymbolTableRecord>();
-        public bool Has(string key) => records.Exists(r => string.Equals(r.Name, key, StringComparison.OrdinalIgnoreCase));
-        public ObjectId this[string key] => new ObjectId(records.Find(r => string.Equals(r.Name, key, StringComparison.OrdinalIgnoreCase)));
+        public bool Has(string key) => Find(key) != null;
+        public ObjectId this[string key] => new ObjectId(Find(key));
+        SymbolTableRecord Find(string key) => records.Find(r => string.Equals(r.Name, key, StringComparison.OrdinalIgnoreCase));
 
         public ObjectId Add(SymbolTableRecord value)
         {

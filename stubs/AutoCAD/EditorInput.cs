@@ -109,16 +109,16 @@ namespace Autodesk.AutoCAD.EditorInput
         public PromptSelectionResult SelectAll(SelectionFilter filter) => Select(filter, e => true);
 
         public PromptSelectionResult SelectCrossingPolygon(Point3dCollection polygon, SelectionFilter filter)
-            => Select(filter, e => e.Overlaps(Extents3d.Of(polygon)));
+            => Select(filter, Extents3d.Of(polygon).Overlaps);
 
         public PromptSelectionResult SelectWindowPolygon(Point3dCollection polygon, SelectionFilter filter)
-            => Select(filter, e => e.Inside(Extents3d.Of(polygon)));
+            => Select(filter, Extents3d.Of(polygon).Contains);
 
         public PromptSelectionResult SelectCrossingWindow(Point3d pt1, Point3d pt2, SelectionFilter filter)
-            => Select(filter, e => e.Overlaps(Extents3d.Of(new[] { pt1, pt2 })));
+            => Select(filter, Extents3d.Of(new[] { pt1, pt2 }).Overlaps);
 
         public PromptSelectionResult SelectWindow(Point3d pt1, Point3d pt2, SelectionFilter filter)
-            => Select(filter, e => e.Inside(Extents3d.Of(new[] { pt1, pt2 })));
+            => Select(filter, Extents3d.Of(new[] { pt1, pt2 }).Contains);
 
         /// <summary>Reads two corner points and selects crossing the window between them.</summary>
         public PromptSelectionResult GetSelection(SelectionFilter filter)
