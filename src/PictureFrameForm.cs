@@ -39,7 +39,7 @@ namespace RenmeRo
             {
                 // The saved title block file path is read from the registry; if the key is missing
                 // the default "" leaves the box empty, and so does a failed read.
-                FileTextBox.Text=(Registry.GetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Autodesk\\AutoCAD\\R19.1\\ACAD-D001:804\\Applications\\RenmeRo", "InsertDrawingFile", "")).ToString();
+                FileTextBox.Text=(Registry.GetValue("HKEY_CURRENT_USER\\SOFTWARE\\Autodesk\\AutoCAD\\R19.1\\ACAD-D001:804\\Applications\\RenmeRo", "InsertDrawingFile", "")).ToString();
             }
             catch(Exception ex)
 
@@ -65,6 +65,8 @@ namespace RenmeRo
             // The form is minimized so the drawing is visible while points are picked, and
             // restored after the loop ends.
             this.WindowState = FormWindowState.Minimized;
+            try
+            {
             //创建图层
             CreateLayers();
 
@@ -132,8 +134,9 @@ namespace RenmeRo
                         
                     }
                     //锁定文档
-                    Autodesk.AutoCAD.ApplicationServices.DocumentLock docLock =
-                    Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
+                    using (Autodesk.AutoCAD.ApplicationServices.DocumentLock docLock =
+                    Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument())
+                    {
 
                     //插入绘制图框线
                     using (Transaction acTrans1 = db.TransactionManager.StartTransaction())
@@ -155,7 +158,7 @@ namespace RenmeRo
                     Xrecord frameInfo = new Xrecord();
                     frameInfo.Data = new ResultBuffer(
                         new TypedValue(1, PoperAddComboBox.Text),//图框长度
-                        new TypedValue(1, Rotate),//是否旋转
+                        new TypedValue(1, Convert.ToString(Rotate)),//是否旋转
                         new TypedValue(1, ProportionComboBox.Text)//图框比例
                         );
 
@@ -191,16 +194,19 @@ namespace RenmeRo
                         }
                         acTrans1.Commit();
                     }
-                    docLock.Dispose();
+                    }
                 }
                 // Ask again after drawing so the user can place several frames in one run.
                 insetPtor = ed.GetPoint(insetPtop);
             }
-
+            }
+            finally
+            {
             //取消监测右键按下
             Autodesk.AutoCAD.ApplicationServices.Core.Application.PreTranslateMessage -= Application_PreTranslateMessage;
 
             this.WindowState = FormWindowState.Normal;
+            }
             
 
         }
@@ -422,7 +428,7 @@ namespace RenmeRo
             if (File.Exists(filePath))
             {
                 FileTextBox.Text = filePath;
-                Registry.SetValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Autodesk\\AutoCAD\\R19.1\\ACAD-D001:804\\Applications\\RenmeRo", "InsertDrawingFile", filePath);
+                Registry.SetValue("HKEY_CURRENT_USER\\SOFTWARE\\Autodesk\\AutoCAD\\R19.1\\ACAD-D001:804\\Applications\\RenmeRo", "InsertDrawingFile", filePath);
             }
         }
 
@@ -474,11 +480,11 @@ namespace RenmeRo
             Database currentDoc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database;
             using(Transaction t=currentDoc.TransactionManager.StartTransaction())
             {
-                DBObject obj=t.GetObject(id, OpenMode.ForWrite);
+                DBObject obj=t.GetObject(id, OpenMode.ForRead);
                 if (obj.ExtensionDictionary.IsNull)
                     {
-                        // The object is already open for write, so the upgrade and downgrade here
-                        // change nothing.
+                        // The object is open for read: it is upgraded to write only while the
+                        // dictionary is created.
                         obj.UpgradeOpen();
                         //为实体创建一个空的拓展字典
                         obj.CreateExtensionDictionary();

@@ -288,17 +288,16 @@ namespace RenmeRo
             SelectionSet selectionSet = mymainclass.Selectssget("SelectCrossingPolygon", ptCollection, values);//默认模式，只选中指定图层
             if(selectionSet!=null)
                 {
-                // The entities are used after this transaction ends; only their extents and
-                // AcadObject are read in the sort and the loop below.
+                // The entities stay open in this transaction while their extents and AcadObject
+                // are read in the sort and the loop below.
                 List<Autodesk.AutoCAD.DatabaseServices.Entity> Extents3dList= new List<Autodesk.AutoCAD.DatabaseServices.Entity>();
-                using (Autodesk.AutoCAD.DatabaseServices.Transaction trans = db.TransactionManager.StartTransaction())
+                using (Autodesk.AutoCAD.DatabaseServices.Transaction tr = db.TransactionManager.StartTransaction())
                 {
                     Autodesk.AutoCAD.DatabaseServices.Entity entity;
                     foreach(SelectedObject so in selectionSet) {    
-                        entity = trans.GetObject(so.ObjectId, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead) as Autodesk.AutoCAD.DatabaseServices.Entity;
+                        entity = tr.GetObject(so.ObjectId, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead) as Autodesk.AutoCAD.DatabaseServices.Entity;
                         Extents3dList.Add(entity);
                     }
-                }
                 if (PlotRotationflag)
                 {
                     var ss = Extents3dList.OrderByDescending(n => n.GeometricExtents.MinPoint.X);
@@ -364,6 +363,7 @@ namespace RenmeRo
                     }
                     return result;
                 }
+                }
             }
             return result;
         }
@@ -389,10 +389,9 @@ namespace RenmeRo
         /// </summary>
         public static void RotatePDF(string inputFile, int desiredRot, string outputFile)
         {
-            // FileMode.Append opens the temporary output file or creates it, and writes after any
-            // bytes already in it, so a leftover file at outputFile would have the stamped PDF
-            // added to its end.
-            using (FileStream outputFileStream = new FileStream(outputFile, FileMode.Append))
+            // FileMode.Create creates the temporary output file or empties it, so a leftover file at
+            // outputFile holds only the stamped PDF.
+            using (FileStream outputFileStream = new FileStream(outputFile, FileMode.Create))
             {
                 var reader = new iTextSharp.text.pdf.PdfReader(inputFile);
                 var stamper = new iTextSharp.text.pdf.PdfStamper(reader, outputFileStream);
@@ -418,7 +417,8 @@ namespace RenmeRo
         /// <summary>
         /// Copies every page of each existing input file, in list order, into OutFile, which is
         /// overwritten. Inputs that are not found are listed in a modeless dialog. When
-        /// PreservationFile is true, each input is deleted after it has been copied.
+        /// PreservationFile is true, each input is deleted after it has been copied. An input that
+        /// cannot be read, or no page at all, ends the merge with its error.
         /// </summary>
         public static void MergePdf(ArrayList InFiles, String OutFile, bool PreservationFile)//合并输出
         {
@@ -468,6 +468,7 @@ namespace RenmeRo
                 {
                     Autodesk.AutoCAD.ApplicationServices.Application.ShowModelessDialog(noFileForm);
                 }
+                throw;
             }
         }
         #endregion

@@ -44,7 +44,12 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public class ResultBuffer
     {
         readonly TypedValue[] values;
-        public ResultBuffer(params TypedValue[] values) { this.values = values; }
+        /// <summary>Codes 0 to 9 hold text: any other value there fails to convert, as in AutoCAD.</summary>
+        public ResultBuffer(params TypedValue[] values)
+        {
+            if (values.Any(v => v.TypeCode >= 0 && v.TypeCode <= 9 && !(v.Value is string))) throw new InvalidCastException("Specified cast is not valid.");
+            this.values = values;
+        }
         public TypedValue[] AsArray() => values;
         public override string ToString() => string.Join(", ", values.Select(v => v.Value));
     }
@@ -78,13 +83,28 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Transaction StartTransaction() => new Transaction();
     }
 
-    /// <summary>Hands out the live objects; there is no undo, so Commit and Dispose change nothing.</summary>
+    /// <summary>Hands out the live objects, open until the transaction ends; there is no undo.</summary>
     public class Transaction : IDisposable
     {
-        public DBObject GetObject(ObjectId id, OpenMode mode) => id.Object;
+        readonly List<DBObject> opened = new List<DBObject>();
+
+        public DBObject GetObject(ObjectId id, OpenMode mode)
+        {
+            id.Object.Opens++;
+            if (mode == OpenMode.ForWrite) id.Object.OpenForWrite = true;
+            opened.Add(id.Object);
+            return id.Object;
+        }
+
         public void AddNewlyCreatedDBObject(DBObject obj, bool add) { }
         public void Commit() { }
-        public void Dispose() { }
+
+        public void Dispose()
+        {
+            foreach (DBObject obj in opened)
+                if (--obj.Opens == 0) obj.OpenForWrite = false;
+            opened.Clear();
+        }
     }
 
     public class Database
@@ -145,8 +165,17 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Database Database { get; internal set; }
         public ObjectId ObjectId => new ObjectId(this);
         public ObjectId ExtensionDictionary { get; private set; }
-        public void UpgradeOpen() { }
-        public void DowngradeOpen() { }
+        internal int Opens;
+        internal bool OpenForWrite;
+
+        /// <summary>An object already open for write cannot be upgraded (eWasOpenForWrite).</summary>
+        public void UpgradeOpen()
+        {
+            if (OpenForWrite) throw new InvalidOperationException("eWasOpenForWrite");
+            OpenForWrite = true;
+        }
+
+        public void DowngradeOpen() => OpenForWrite = false;
 
         public void CreateExtensionDictionary()
         {
@@ -225,7 +254,9 @@ namespace Autodesk.AutoCAD.DatabaseServices
     public abstract class Entity : DBObject
     {
         public string Layer { get; set; }
-        public abstract Extents3d GeometricExtents { get; }
+        /// <summary>An entity of a drawing must be open in a transaction to be read (eNotOpenForRead).</summary>
+        public Extents3d GeometricExtents => Database == null || Opens > 0 ? Extents : throw new InvalidOperationException("eNotOpenForRead");
+        internal abstract Extents3d Extents { get; }
         /// <summary>Stands in for the COM object: read through dynamic for its EntityName.</summary>
         public object AcadObject => this;
         public virtual string EntityName => "AcDb" + GetType().Name;
@@ -248,7 +279,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public bool Closed { get; set; }
         public int NumberOfVertices => vertices.Count;
         public Point3d GetPoint3dAt(int index) => new Point3d(vertices[index].X, vertices[index].Y, 0);
-        public override Extents3d GeometricExtents => Extents3d.Of(Enumerable.Range(0, NumberOfVertices).Select(GetPoint3dAt));
+        internal override Extents3d Extents => Extents3d.Of(Enumerable.Range(0, NumberOfVertices).Select(GetPoint3dAt));
 
         public void AddVertexAt(int index, Point2d pt, double bulge, double startWidth, double endWidth)
         {
@@ -265,7 +296,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public Point3d Position { get; set; }
         public string TextString { get; set; }
         public override string EntityName => "AcDbText";
-        public override Extents3d GeometricExtents => new Extents3d(Position, Position);
+        internal override Extents3d Extents => new Extents3d(Position, Position);
         protected override string Details => " at " + Position + " text " + TextString;
     }
 
@@ -273,7 +304,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
     {
         public Point3d Location { get; set; }
         public string Text { get; set; }
-        public override Extents3d GeometricExtents => new Extents3d(Location, Location);
+        internal override Extents3d Extents => new Extents3d(Location, Location);
         protected override string Details => " at " + Location + " text " + Text;
     }
 
@@ -289,7 +320,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
         public string Name { get; }
         public Scale3d ScaleFactors { get; set; }
         public double Rotation { get; set; }
-        public override Extents3d GeometricExtents => new Extents3d(Position, Position);
+        internal override Extents3d Extents => new Extents3d(Position, Position);
         protected override string Details => FormattableString.Invariant($" block {Name} at {Position} scale {ScaleFactors.X} rotation {Rotation}");
     }
 }

@@ -136,7 +136,7 @@ namespace Autodesk.AutoCAD.EditorInput
         {
             var model = (BlockTableRecord)database.CurrentSpaceId.GetObject(OpenMode.ForRead);
             var found = model.Select(id => (Entity)id.GetObject(OpenMode.ForRead))
-                .Where(e => (filter == null || filter.Accepts(e)) && where(e.GeometricExtents))
+                .Where(e => (filter == null || filter.Accepts(e)) && where(e.Extents))
                 .Select(e => new SelectedObject(e.ObjectId)).ToList();
             if (found.Count == 0) return new PromptSelectionResult(null);
             previous = new SelectionSet(found);

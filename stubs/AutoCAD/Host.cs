@@ -24,6 +24,8 @@ namespace Autodesk.AutoCAD.ApplicationServices
         public static void Main(string[] args)
         {
             Console.OutputEncoding = new UTF8Encoding(false);
+            // As in AutoCAD, an error in a plug-in's dialog is reported and the host goes on.
+            System.Windows.Forms.Application.ThreadException += (sender, e) => Console.Write(e.Exception + "\n");
             Open(args.Length > 1 ? args[1] : null);
             Load(Assembly.LoadFrom(args[0]));
             new Thread(() =>

@@ -61,6 +61,15 @@ namespace RenmeRo.Tests
         }
 
         [Fact]
+        public void AFailedInsertStillRestoresTheDialog()
+        {
+            Form form = Dialog();
+            Control<ComboBox>(form, "ProportionComboBox").Text = "";
+            Assert.Throws<FormatException>(() => Type(Control<Button>(form, "InsertFrameButton").PerformClick, "0,0"));
+            Assert.Equal(FormWindowState.Normal, form.WindowState);
+        }
+
+        [Fact]
         public void TickingTitleBlockImportsItsBlocksAndInsertsOnePerFrameTurnedWhenPortrait()
         {
             Form form = Dialog();
@@ -84,7 +93,7 @@ namespace RenmeRo.Tests
         public void BrowsedTitleBlockFileIsRememberedByTheNextDialog()
         {
             string file = TempFile(TitleBlocks);
-            Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Autodesk\AutoCAD\R19.1\ACAD-D001:804\Applications\RenmeRo").DeleteValue("InsertDrawingFile", false);
+            Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Autodesk\AutoCAD\R19.1\ACAD-D001:804\Applications\RenmeRo").DeleteValue("InsertDrawingFile", false);
             Form form = Dialog();
             Assert.Equal("", Control<TextBox>(form, "FileTextBox").Text);
             Answer(dialog =>

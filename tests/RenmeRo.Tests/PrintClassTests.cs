@@ -50,8 +50,10 @@ namespace RenmeRo.Tests
         public void RotatePdfAddsToTheRotationThePageHasAndReplacesTheFile()
         {
             string file = Pdf(PageSize.A4.Rotate());
+            File.WriteAllText(file + ".tmp", "left by an interrupted run");
             PrintClass.RotatePDF(file, 180, file + ".tmp");
             Assert.Equal(270, new PdfReader(file).GetPageRotation(1));
+            Assert.StartsWith("%PDF", File.ReadAllText(file));
             Assert.False(File.Exists(file + ".tmp"));
         }
 
@@ -64,6 +66,7 @@ namespace RenmeRo.Tests
             Assert.False(File.Exists(first) || File.Exists(second));
             NoFileForm noFileForm = Application.OpenForms.OfType<NoFileForm>().Single();
             Assert.Equal(new object[] { missing }, noFileForm.ListBox.Items.Cast<object>());
+            Assert.ThrowsAny<IOException>(() => PrintClass.MergePdf(new ArrayList { TempFile("not a pdf") }, merged, false));
         }
 
         [Fact]
