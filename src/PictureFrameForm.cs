@@ -39,7 +39,7 @@ namespace RenmeRo
             {
                 // The saved title block file path is read from the registry; if the key is missing
                 // the default "" leaves the box empty, and so does a failed read.
-                FileTextBox.Text=(Registry.GetValue("HKEY_CURRENT_USER\\SOFTWARE\\Autodesk\\AutoCAD\\R19.1\\ACAD-D001:804\\Applications\\RenmeRo", "InsertDrawingFile", "")).ToString();
+                FileTextBox.Text=Registry.GetValue("HKEY_CURRENT_USER\\SOFTWARE\\Autodesk\\AutoCAD\\R19.1\\ACAD-D001:804\\Applications\\RenmeRo", "InsertDrawingFile", "").ToString();
             }
             catch(Exception ex)
 
@@ -142,7 +142,7 @@ namespace RenmeRo
                     using (Transaction acTrans1 = db.TransactionManager.StartTransaction())
                     {
                         //创建图层
-                        LayerTools.SetLayerColor(db, "XL-打印框线", (short)14, "打印框线图层，标识纸张范围的框线标识");//设置边界线图层为红色
+                        LayerTools.SetLayerColor(db, "XL-打印框线", 14, "打印框线图层，标识纸张范围的框线标识");//设置边界线图层为红色
                         //图层置为当前图层
                         LayerTools.SetCurrentLayer(db, "XL-打印框线");
                         
@@ -170,7 +170,7 @@ namespace RenmeRo
                     using (Transaction acTrans1 = db.TransactionManager.StartTransaction())
                     {
                         //打印边框图层
-                        LayerTools.SetLayerColor(db, "PUB_TITLE", (short)4);
+                        LayerTools.SetLayerColor(db, "PUB_TITLE", 4);
 
                         //图层置为当前图层
                         LayerTools.SetCurrentLayer(db, "PUB_TITLE");
@@ -370,7 +370,7 @@ namespace RenmeRo
             double b;
             try
             {
-                b = Convert.ToDouble( (splits[1]));
+                b = Convert.ToDouble(splits[1]);
             }
             catch (Exception ex)
             {
@@ -463,9 +463,9 @@ namespace RenmeRo
             //锁定文档
             Autodesk.AutoCAD.ApplicationServices.DocumentLock docLock =
             Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
-            LayerTools.SetLayerColor(acCurDb, "XL-子项", (short)60, "子项号图层，用来存放图签的子项号");
-            LayerTools.SetLayerColor(acCurDb, "XL-图名", (short)3, "图名图层，用来存放图签的图名");
-            LayerTools.SetLayerColor(acCurDb, "XL-图号", (short)3, "图别图层，用来存放图签的图别号");
+            LayerTools.SetLayerColor(acCurDb, "XL-子项", 60, "子项号图层，用来存放图签的子项号");
+            LayerTools.SetLayerColor(acCurDb, "XL-图名", 3, "图名图层，用来存放图签的图名");
+            LayerTools.SetLayerColor(acCurDb, "XL-图号", 3, "图别图层，用来存放图签的图别号");
             docLock.Dispose();
         }
 

@@ -19,7 +19,7 @@ namespace RenmeRo
 {
     public static  class PrintClass
     {
-        [DllImport(("user32.dll"), EntryPoint = "SetFocus")]
+        [DllImport("user32.dll", EntryPoint = "SetFocus")]
         public extern static int SetFocus(IntPtr hWnd);
         //单个打印纸张类型
         public static bool PlotRotationflag = false;
