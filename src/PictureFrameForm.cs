@@ -157,9 +157,9 @@ namespace RenmeRo
                     //拓展字典记录图框信息
                     Xrecord frameInfo = new Xrecord();
                     frameInfo.Data = new ResultBuffer(
-                        new TypedValue(1, PoperAddComboBox.Text),//图框长度
-                        new TypedValue(1, Convert.ToString(Rotate)),//是否旋转
-                        new TypedValue(1, ProportionComboBox.Text)//图框比例
+                        new TypedValue((int)DxfCode.Text, PoperAddComboBox.Text),//图框长度
+                        new TypedValue((int)DxfCode.Text, Convert.ToString(Rotate)),//是否旋转
+                        new TypedValue((int)DxfCode.Text, ProportionComboBox.Text)//图框比例
                         );
 
                     // The id here is still the print border's; it is reused for the inner frame
@@ -352,12 +352,12 @@ namespace RenmeRo
         }
 
         /// <summary>
-        /// Keeps only digits and Backspace (char 8), so typed scales are whole numbers for
+        /// Keeps only digits and Backspace, so typed scales are whole numbers for
         /// int.Parse. Pasted text is not filtered.
         /// </summary>
         private void ProportionComboBox_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if ((e.KeyChar != (char)8) && (e.KeyChar < '0' || e.KeyChar > '9'))
+            if ((e.KeyChar != (char)Keys.Back) && (e.KeyChar < '0' || e.KeyChar > '9'))
                 e.Handled = true;
         }
 

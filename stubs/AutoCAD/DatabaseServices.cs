@@ -15,7 +15,7 @@ namespace Autodesk.AutoCAD.DatabaseServices
 {
     public enum OpenMode { ForRead, ForWrite, ForNotify }
 
-    public enum DxfCode { LayerName = 8 }
+    public enum DxfCode { Text = 1, LayerName = 8 }
 
     public enum DuplicateRecordCloning { Ignore = 1, Replace = 2 }
 
