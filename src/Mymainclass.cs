@@ -220,8 +220,7 @@ namespace RenmeRo
 
                 if (selectionRes.Status == PromptStatus.OK)
                 {
-                    SelectionSet selResultBuffer = selectionRes.Value;
-                    return selResultBuffer;
+                    return selectionRes.Value;
                 }
                 else
                 {
