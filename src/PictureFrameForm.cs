@@ -86,18 +86,18 @@ namespace RenmeRo
                 if (insetPtor.Status == PromptStatus.OK)
                 {
                     Autodesk.AutoCAD.Geometry.Point3d insetPt = insetPtor.Value;
-                    double a= insetPtor.Value.X;
-                    double b = insetPtor.Value.Y;
+                    double x= insetPtor.Value.X;
+                    double y = insetPtor.Value.Y;
                     
 
                     //图框的两个点
-                    Autodesk.AutoCAD.Geometry.Point2d frameStarPt = new Autodesk.AutoCAD.Geometry.Point2d(a,b);
+                    Autodesk.AutoCAD.Geometry.Point2d frameStarPt = new Autodesk.AutoCAD.Geometry.Point2d(x,y);
                     // The border grows left (minus X) and up (plus Y) from the clicked point, so
                     // the click is the lower-right corner. Sizes are paper millimetres times the
                     // scale; e.g. A3 landscape at 1:100 gives 420*100 = 42000 wide and 297*100 =
                     // 29700 high. int.Parse throws on an empty or non-numeric scale, and on a size
                     // that is not a whole number.
-                    Autodesk.AutoCAD.Geometry.Point2d frameEndPt = new Autodesk.AutoCAD.Geometry.Point2d(a- int.Parse(PoperSizeTextX.Text) * int.Parse(ProportionComboBox.Text), b + int.Parse(PoperSizeTextY.Text) * int.Parse(ProportionComboBox.Text));
+                    Autodesk.AutoCAD.Geometry.Point2d frameEndPt = new Autodesk.AutoCAD.Geometry.Point2d(x- int.Parse(PoperSizeTextX.Text) * int.Parse(ProportionComboBox.Text), y + int.Parse(PoperSizeTextY.Text) * int.Parse(ProportionComboBox.Text));
                     //内框的两个点
                     Autodesk.AutoCAD.Geometry.Point2d starPt;
                     Autodesk.AutoCAD.Geometry.Point2d endPt;
@@ -108,28 +108,28 @@ namespace RenmeRo
                         Rotatenum = Math.PI * 3 / 2;
                         // The first inner corner is inset by spaced on both axes, so its position
                         // does not depend on orientation.
-                        starPt = new Autodesk.AutoCAD.Geometry.Point2d(a - this.spaced * int.Parse(ProportionComboBox.Text), b + this.spaced * int.Parse(ProportionComboBox.Text));
+                        starPt = new Autodesk.AutoCAD.Geometry.Point2d(x - this.spaced * int.Parse(ProportionComboBox.Text), y + this.spaced * int.Parse(ProportionComboBox.Text));
                         // Portrait: the 25 margin goes on the top edge (Y) instead of the left,
                         // matching the title block turned by 3π/2. For A3 portrait at 1:100 the
-                        // top inner edge is at b + (420 - 25) * 100 = b + 39500.
-                        endPt = new Autodesk.AutoCAD.Geometry.Point2d(a - (int.Parse(PoperSizeTextX.Text) - this.spaced) * int.Parse(ProportionComboBox.Text), b + (int.Parse(PoperSizeTextY.Text) - 25) * int.Parse(ProportionComboBox.Text));
+                        // top inner edge is at y + (420 - 25) * 100 = y + 39500.
+                        endPt = new Autodesk.AutoCAD.Geometry.Point2d(x - (int.Parse(PoperSizeTextX.Text) - this.spaced) * int.Parse(ProportionComboBox.Text), y + (int.Parse(PoperSizeTextY.Text) - 25) * int.Parse(ProportionComboBox.Text));
 
                         //图签的插入点
-                        insetPt = new Autodesk.AutoCAD.Geometry.Point3d(a - (int.Parse(PoperSizeTextX.Text) - this.spaced) * int.Parse(ProportionComboBox.Text),
-                            b + this.spaced * int.Parse(ProportionComboBox.Text), 0);
+                        insetPt = new Autodesk.AutoCAD.Geometry.Point3d(x - (int.Parse(PoperSizeTextX.Text) - this.spaced) * int.Parse(ProportionComboBox.Text),
+                            y + this.spaced * int.Parse(ProportionComboBox.Text), 0);
 
                     }
                     else
                     {
                         Rotatenum = 0;
-                        starPt = new Autodesk.AutoCAD.Geometry.Point2d(a - this.spaced * int.Parse(ProportionComboBox.Text), b + this.spaced * int.Parse(ProportionComboBox.Text));
+                        starPt = new Autodesk.AutoCAD.Geometry.Point2d(x - this.spaced * int.Parse(ProportionComboBox.Text), y + this.spaced * int.Parse(ProportionComboBox.Text));
                         // Landscape: 25 units of paper margin on the left edge, spaced on the
-                        // other three. For A0 at 1:100 the inner left edge is at a - (1189 - 25) *
-                        // 100 = a - 116400.
-                        endPt = new Autodesk.AutoCAD.Geometry.Point2d(a - (int.Parse(PoperSizeTextX.Text) -25) * int.Parse(ProportionComboBox.Text), b + (int.Parse(PoperSizeTextY.Text) - this.spaced) * int.Parse(ProportionComboBox.Text));
+                        // other three. For A0 at 1:100 the inner left edge is at x - (1189 - 25) *
+                        // 100 = x - 116400.
+                        endPt = new Autodesk.AutoCAD.Geometry.Point2d(x - (int.Parse(PoperSizeTextX.Text) -25) * int.Parse(ProportionComboBox.Text), y + (int.Parse(PoperSizeTextY.Text) - this.spaced) * int.Parse(ProportionComboBox.Text));
                         //图签的插入点
-                        insetPt = new Autodesk.AutoCAD.Geometry.Point3d(a - this.spaced * int.Parse(ProportionComboBox.Text),
-                             b + this.spaced * int.Parse(ProportionComboBox.Text), 0);
+                        insetPt = new Autodesk.AutoCAD.Geometry.Point3d(x - this.spaced * int.Parse(ProportionComboBox.Text),
+                             y + this.spaced * int.Parse(ProportionComboBox.Text), 0);
 
                         
                     }
@@ -367,14 +367,14 @@ namespace RenmeRo
             // splits[1] is out of range and the catch makes it 0.
             string[] splits = PoperAddComboBox.Text.Split('+');
             string s = splits[0];
-            double b;
+            double extension;
             try
             {
-                b = Convert.ToDouble(splits[1]);
+                extension = Convert.ToDouble(splits[1]);
             }
             catch (Exception ex)
             {
-                b = 0; // 如果异常则返回0
+                extension = 0; // 如果异常则返回0
             }
             // An item outside these cases keeps the previous sizes.
             switch(s)
@@ -385,27 +385,27 @@ namespace RenmeRo
                     // Only the long side is extended, rounded to whole millimetres, e.g. A0+0.125
                     // gives 1189 * 1.125 = 1337.625, shown as 1338. The whole number keeps
                     // int.Parse in the insert loop working.
-                    PoperSizeX=Math.Round(PoperSizeX*(1+b),0);
+                    PoperSizeX=Math.Round(PoperSizeX*(1+extension),0);
                     break;
                 case "A1":
                     PoperSizeX = 841;
                     PoperSizeY = 594;
-                    PoperSizeX = Math.Round(PoperSizeX * (1 + b), 0);
+                    PoperSizeX = Math.Round(PoperSizeX * (1 + extension), 0);
                     break;
                 case "A2":
                     PoperSizeX = 594;
                     PoperSizeY = 420;
-                    PoperSizeX = Math.Round(PoperSizeX * (1 + b), 0);
+                    PoperSizeX = Math.Round(PoperSizeX * (1 + extension), 0);
                     break;
                 case "A3":
                     PoperSizeX = 420;
                     PoperSizeY = 297;
-                    PoperSizeX = Math.Round(PoperSizeX * (1 + b), 0);
+                    PoperSizeX = Math.Round(PoperSizeX * (1 + extension), 0);
                     break;
                 case "A4":
                     PoperSizeX = 297;
                     PoperSizeY = 210;
-                    PoperSizeX = Math.Round(PoperSizeX * (1 + b), 0);
+                    PoperSizeX = Math.Round(PoperSizeX * (1 + extension), 0);
                     break;
             }
             PoperDisply(Rotate);
@@ -441,12 +441,12 @@ namespace RenmeRo
             if(InsertCheckBox.Checked)
             {
                 string sourceFile = FileTextBox.Text;
-                Database sourceDb = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database;
+                Database db = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database;
                 Autodesk.AutoCAD.ApplicationServices.DocumentLock docLock =
                 Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.LockDocument();
-                using (Transaction tr = sourceDb.TransactionManager.StartTransaction())
+                using (Transaction tr = db.TransactionManager.StartTransaction())
                 {
-                    BlockTools.ImportBlocksFromDwg(sourceDb, sourceFile);
+                    BlockTools.ImportBlocksFromDwg(db, sourceFile);
                     tr.Commit();
                 }
                 docLock.Dispose();
@@ -477,8 +477,8 @@ namespace RenmeRo
         /// <param name="xRec">记录的图框信息包括：图框大小，是否旋转，图框比例（字符串）</param>
         public void AddExtDict(ObjectId id,string regAppName,Xrecord xRec)
         {
-            Database currentDoc = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database;
-            using(Transaction t=currentDoc.TransactionManager.StartTransaction())
+            Database db = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Database;
+            using(Transaction t=db.TransactionManager.StartTransaction())
             {
                 DBObject obj=t.GetObject(id, OpenMode.ForRead);
                 if (obj.ExtensionDictionary.IsNull)
