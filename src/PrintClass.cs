@@ -290,17 +290,17 @@ namespace RenmeRo
                 {
                 // The entities stay open in this transaction while their extents and AcadObject
                 // are read in the sort and the loop below.
-                List<Autodesk.AutoCAD.DatabaseServices.Entity> Extents3dList= new List<Autodesk.AutoCAD.DatabaseServices.Entity>();
+                List<Autodesk.AutoCAD.DatabaseServices.Entity> entityList= new List<Autodesk.AutoCAD.DatabaseServices.Entity>();
                 using (Autodesk.AutoCAD.DatabaseServices.Transaction tr = db.TransactionManager.StartTransaction())
                 {
                     Autodesk.AutoCAD.DatabaseServices.Entity entity;
                     foreach(SelectedObject so in selectionSet) {    
                         entity = tr.GetObject(so.ObjectId, Autodesk.AutoCAD.DatabaseServices.OpenMode.ForRead) as Autodesk.AutoCAD.DatabaseServices.Entity;
-                        Extents3dList.Add(entity);
+                        entityList.Add(entity);
                     }
                 if (PlotRotationflag)
                 {
-                    var ss = Extents3dList.OrderByDescending(n => n.GeometricExtents.MinPoint.X);
+                    var ss = entityList.OrderByDescending(n => n.GeometricExtents.MinPoint.X);
                     foreach (Autodesk.AutoCAD.DatabaseServices.Entity s in ss) { 
                         dynamic acadObj = s.AcadObject;
                         // Text from TDbText is read through the COM object, while MText and DBText
@@ -334,7 +334,7 @@ namespace RenmeRo
                 }
                 else
                 { 
-                    var ss = Extents3dList.OrderByDescending(n => n.GeometricExtents.MinPoint.Y);//Y大的在上面
+                    var ss = entityList.OrderByDescending(n => n.GeometricExtents.MinPoint.Y);//Y大的在上面
                     foreach (Autodesk.AutoCAD.DatabaseServices.Entity s in ss) { 
                         dynamic acadObj = s.AcadObject;
                         if (acadObj.EntityName == "TDbText")
@@ -417,10 +417,10 @@ namespace RenmeRo
         /// <summary>
         /// Copies every page of each existing input file, in list order, into OutFile, which is
         /// overwritten. Inputs that are not found are listed in a modeless dialog. When
-        /// PreservationFile is true, each input is deleted after it has been copied. An input that
+        /// DeleteInFiles is true, each input is deleted after it has been copied. An input that
         /// cannot be read, or no page at all, ends the merge with its error.
         /// </summary>
-        public static void MergePdf(ArrayList InFiles, String OutFile, bool PreservationFile)//合并输出
+        public static void MergePdf(ArrayList InFiles, String OutFile, bool DeleteInFiles)//合并输出
         {
             NoFileForm noFileForm= new NoFileForm();
             try
@@ -446,7 +446,7 @@ namespace RenmeRo
                             // because the input file cannot be removed while it is open.
                             pdf.FreeReader(reader);
                             reader.Close();
-                            if (PreservationFile)
+                            if (DeleteInFiles)
                             {
                                 File.Delete(InFile);
                             }
@@ -487,24 +487,24 @@ namespace RenmeRo
         /// with nearly equal coordinates count as one row or column and the second key decides
         /// between them. An enum value that is not listed returns null.
         /// </summary>
-        public static IOrderedEnumerable<Autodesk.AutoCAD.DatabaseServices.Entity> 实体排序(排序类型 排序类型,List<Autodesk.AutoCAD.DatabaseServices.Entity> Extents3dList)//真正计算图框有用的数据
+        public static IOrderedEnumerable<Autodesk.AutoCAD.DatabaseServices.Entity> 实体排序(排序类型 排序类型,List<Autodesk.AutoCAD.DatabaseServices.Entity> entityList)//真正计算图框有用的数据
         {
             IOrderedEnumerable<Autodesk.AutoCAD.DatabaseServices.Entity> ss = null;
             if (排序类型 == 排序类型.LRTB)
             {//从大到小Y，从小到大X
-                ss= Extents3dList.OrderByDescending(x=>(int)x.GeometricExtents.MinPoint.Y).ThenBy(x => (int)x.GeometricExtents.MinPoint.X);
+                ss= entityList.OrderByDescending(x=>(int)x.GeometricExtents.MinPoint.Y).ThenBy(x => (int)x.GeometricExtents.MinPoint.X);
             }
             else if (排序类型 == 排序类型.LRBT)
             {//从小到大Y，从小到大X
-                ss = Extents3dList.OrderBy(x => (int)x.GeometricExtents.MinPoint.Y).ThenBy(x => (int)x.GeometricExtents.MinPoint.X);
+                ss = entityList.OrderBy(x => (int)x.GeometricExtents.MinPoint.Y).ThenBy(x => (int)x.GeometricExtents.MinPoint.X);
             }
             else if (排序类型 == 排序类型.TBLR)
             {//从小到大X，从大到小Y
-                ss = Extents3dList.OrderBy(x => (int)x.GeometricExtents.MinPoint.X).ThenByDescending(x => (int)x.GeometricExtents.MinPoint.Y);
+                ss = entityList.OrderBy(x => (int)x.GeometricExtents.MinPoint.X).ThenByDescending(x => (int)x.GeometricExtents.MinPoint.Y);
             }
             else if (排序类型 == 排序类型.BTLR)
             {//从小到大X，从小到大Y
-                ss = Extents3dList.OrderBy(x => (int)x.GeometricExtents.MinPoint.X).ThenBy(x => (int)x.GeometricExtents.MinPoint.Y);
+                ss = entityList.OrderBy(x => (int)x.GeometricExtents.MinPoint.X).ThenBy(x => (int)x.GeometricExtents.MinPoint.Y);
             }
             return ss;
         }
